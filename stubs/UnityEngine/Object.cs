@@ -84,6 +84,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         internal GameObject Clone(Vector3 position, Quaternion rotation)
         {
             var g = new GameObject(name + "(Clone)") { tag = tag, active = false };
