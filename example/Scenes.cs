@@ -58,12 +58,13 @@ public static class Scenes
         var levelPanel = Obj("LevelPanel");
         var opened = new Sprite { name = "ButtonOpened" };
         var locked = new Sprite { name = "ButtonLocked" };
+        var levels = Add<MenuManager>("MenuManager").LevelButtons = new LevelButton[21];
         for (int n = 1; n <= 21; n++)
         {
             var button = Obj("Level" + n);
             button.AddComponent<Image>();
             button.AddComponent<Button>();
-            var level = button.AddComponent<LevelButton>();
+            var level = levels[n - 1] = button.AddComponent<LevelButton>();
             level.LevelNumber = n;
             level.TextLevelNumber = Add<Text>("Level" + n + "Number");
             level.SpriteButtonOpened = opened;
@@ -132,6 +133,7 @@ public static class Scenes
         gm.CameraAudioListener = cameraMain.AddComponent<AudioListener>();
         gm.ArrowCamera = cameraArrow;
         gm.TouchContoller = Obj("TouchContoller");
+        gm.TouchContoller.AddComponent<TouchController>();
 
         var arrow = Prefab("arrow");
         var bullet = arrow.AddComponent<Bullet>();

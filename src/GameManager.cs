@@ -100,6 +100,12 @@ public class GameManager : MonoBehaviour
         int s = 3;
         //Сохраняем результаты в PlayerPrefs
         PlayerPrefs.SetInt("levelStars" + PlayerPrefs.GetInt("levelCurrent"), s);
+        // Opens the next level, never past 21, the last one.
+        int next = System.Math.Min(PlayerPrefs.GetInt("levelCurrent") + 1, 21);
+        if (PlayerPrefs.GetInt("levelMax") < next)
+        {
+            PlayerPrefs.SetInt("levelMax", next);
+        }
         // Saves GeneralScript money so coins earned in the level carry into the shop.
         GeneralScript.Instance.Save();
         pointy = GameObject.Find("PointC(Clone)");

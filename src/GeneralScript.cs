@@ -152,13 +152,13 @@ public static GeneralScript Instance
 	{
 		// Money is loaded here and written back only by Save, which GameManager.Win calls.
 		Money = PlayerPrefs.GetInt("YourMoney");
-		count = PlayerPrefs.GetInt("selectedBow");
+		count = PlayerPrefs.GetInt("idBow");
 
 		foreach (var bow in bows)
 		{
 			bow.SetActive(false);
 		}
-		// selectedBow must be a valid index into both bows and BowAnimM, or this throws.
+		// idBow must be a valid index into both bows and BowAnimM, or this throws.
 		bows[count].SetActive(true);
 		BowAnim = BowAnimM[count];
 		Debug.Log("COUNT" + count);

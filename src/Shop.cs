@@ -169,8 +169,7 @@ public class Shop : MonoBehaviour
 
 
 	/// <summary>
-	/// Upgrades stop at level 10, the full bar; the cost comes from YourMoney but is saved only by
-	/// Save.
+	/// Upgrades stop at level 10, the full bar; the cost comes from YourMoney and is saved at once.
 	/// </summary>
 	public void UpgradeButton()
 	{
@@ -180,6 +179,7 @@ public class Shop : MonoBehaviour
 
 			stabilisationLevel++;
 			SavePP(selectedBow);
+			Save();
 		}
 	}
 	void Update()
