@@ -1,32 +1,23 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class EffectsTests
+public class EffectsTests : Play
 {
     static GameObject Effect(bool unscaled)
     {
-        Destroyer destroyer = null;
-        Engine.AddScene("Effect", () => destroyer = new GameObject("Particle").AddComponent<Destroyer>());
-        Engine.LoadScene("Effect");
-        destroyer.IsUnscaledTimer = unscaled;
-        return destroyer.gameObject;
-    }
-
-    static void Seconds(float s)
-    {
-        for (int i = 0; i < (int)(s * 60); i++) Engine.Frame();
+        Load("Game");
+        var effect = (GameObject)Object.Instantiate(Resources.Load("ParticleBottle"));
+        effect.GetComponent<Destroyer>().IsUnscaledTimer = unscaled;
+        return effect;
     }
 
     [Fact]
     public void DestroyerRemovesItsObjectAfterLife()
     {
-        Time.timeScale = 1;
         var effect = Effect(false);
-        Seconds(0.9f);
+        Frames(54);
         Assert.True(effect != null);
-        Seconds(0.2f);
+        Frames(12);
         Assert.True(effect == null);
     }
 
@@ -37,8 +28,7 @@ public class EffectsTests
     {
         var effect = Effect(unscaled);
         Time.timeScale = 0;
-        Seconds(1.1f);
-        Time.timeScale = 1;
+        Frames(66);
         Assert.Equal(gone, effect == null);
     }
 }
