@@ -39,7 +39,7 @@ public class ShopTests : Play
         Load("Menu");
         Click("Shop", "ChangeBow", "1");
         string output = Output(() => Click("Shop", "Buy"));
-        Assert.Contains("interstitial default: show", output);
+        Assert.Contains("HZInterstitialAd default: show", output);
         Assert.Equal(50, PlayerPrefs.GetInt("YourMoney"));
         Assert.Equal(1, PlayerPrefs.GetInt("boughtBows1"));
         Assert.Equal(1, PlayerPrefs.GetInt("idBow"));

@@ -25,21 +25,23 @@ namespace Heyzap
     }
 
     /// <summary>One kind of ad: whether one is fetched, and the listener told of each show.</summary>
-    class HZAdUnit
+    public class HZAd<TKind>
     {
-        readonly string kind;
-        public Action<string, string> listener;
-        public bool available;
+        public delegate void AdDisplayListener(string adState, string adTag);
+        static AdDisplayListener listener;
+        static bool available;
 
-        public HZAdUnit(string kind) { this.kind = kind; }
-
-        public void Fetch(string tag)
+        public static void Fetch(string tag = "default")
         {
             available = HeyzapAds.started;
-            Console.WriteLine("Heyzap " + kind + " fetch " + tag + (available ? ": available" : ": fetch_failed"));
+            Console.WriteLine(typeof(TKind).Name + " fetch " + tag + (available ? ": available" : ": fetch_failed"));
         }
 
-        public void Show(string tag)
+        public static bool IsAvailable() { return available; }
+        public static void Show() { Show("default"); }
+        public static void SetDisplayListener(AdDisplayListener listener) { HZAd<TKind>.listener = listener; }
+
+        protected static void Show(string tag)
         {
             if (!available)
             {
@@ -51,33 +53,19 @@ namespace Heyzap
             Tell("hide", tag);
         }
 
-        void Tell(string state, string tag)
+        static void Tell(string state, string tag)
         {
-            Console.WriteLine("Heyzap " + kind + " " + tag + ": " + state);
+            Console.WriteLine(typeof(TKind).Name + " " + tag + ": " + state);
             if (listener != null) listener(state, tag);
         }
     }
 
-    public class HZInterstitialAd
+    public class HZInterstitialAd : HZAd<HZInterstitialAd>
     {
-        public delegate void AdDisplayListener(string adState, string adTag);
-        static readonly HZAdUnit unit = new HZAdUnit("interstitial");
-
-        public static void Fetch(string tag = "default") { unit.Fetch(tag); }
-        public static bool IsAvailable() { return unit.available; }
-        public static void Show() { unit.Show("default"); }
-        public static void ShowWithOptions(HZShowOptions options) { unit.Show(options.Tag); }
-        public static void SetDisplayListener(AdDisplayListener listener) { unit.listener = (state, tag) => listener(state, tag); }
+        public static void ShowWithOptions(HZShowOptions options) { Show(options.Tag); }
     }
 
-    public class HZIncentivizedAd
+    public class HZIncentivizedAd : HZAd<HZIncentivizedAd>
     {
-        public delegate void AdDisplayListener(string adState, string adTag);
-        static readonly HZAdUnit unit = new HZAdUnit("incentivized");
-
-        public static void Fetch(string tag = "default") { unit.Fetch(tag); }
-        public static bool IsAvailable() { return unit.available; }
-        public static void Show() { unit.Show("default"); }
-        public static void SetDisplayListener(AdDisplayListener listener) { unit.listener = (state, tag) => listener(state, tag); }
     }
 }
