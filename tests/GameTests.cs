@@ -37,8 +37,9 @@ public class GameTests : Play
         Assert.True(Active("Bow2") && !Active("Bow0"));
         Assert.Equal(" 70 ", Get<Text>("ShootPoint").text);
         Assert.Equal(30, Engine.Objects.Count(g => g.name == "Bottle0(Clone)"));
-        Seconds(1);
-        Assert.Equal(GS.WindSpeed * 100, RenderSettings.skybox.GetFloat("_Rotation"), 0.1);
+        float sky = RenderSettings.skybox.GetFloat("_Rotation");
+        Frames(60);
+        Assert.Equal(GS.WindSpeed * 100, RenderSettings.skybox.GetFloat("_Rotation") - sky, 0.01);
     }
 
     [Theory]
