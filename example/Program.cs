@@ -82,7 +82,8 @@ public static class Program
         throw new ArgumentException(name + " has no method " + method);
     }
 
-    static GameObject Find(string name)
+    /// <summary>Any scene object by name, active or not.</summary>
+    public static GameObject Find(string name)
     {
         foreach (var g in Engine.Objects)
             if (g.name == name) return g;

@@ -51,7 +51,7 @@ public abstract class Play
 
     protected static GameObject Obj(string name)
     {
-        return Engine.Objects.First(g => g.name == name);
+        return Program.Find(name);
     }
 
     protected static T Get<T>(string name) where T : class
