@@ -138,7 +138,7 @@ public static class Scenes
         var arrow = Prefab("arrow");
         var bullet = arrow.AddComponent<Bullet>();
         bullet.speed = 20;
-        bullet.Offset = 1;
+        bullet.Offset = 60;
         arrow.AddComponent<Rigidbody>();
         arrow.AddComponent<Collider>().size = new Vector3(0.1f, 0.1f, 0.1f);
 

@@ -84,16 +84,15 @@ public class Bullet : MonoBehaviour
     }
     void Update()
     {
-        // Spins 15 degrees per frame, so the spin speed depends on frame rate.
-        transform.Rotate(new Vector3(15, 0, 0));
+        // Spins 900 degrees a second (15 a frame at 60 fps), whatever the frame rate.
+        transform.Rotate(new Vector3(900 * Time.deltaTime, 0, 0));
         if (GS.WindHave)
         {
             if (active)
             {
                 transform.position += transform.right * speed * Time.deltaTime;
-                // Wind drift is applied per frame and scaled by timeScale, not deltaTime, so it
-                // stops at timeScale zero.
-                transform.position += transform.forward * GS.WindSpeed*Time.timeScale*Offset;              
+                // Wind drift is scaled by deltaTime like the flight, so it stops at timeScale zero.
+                transform.position += transform.forward * GS.WindSpeed*Time.deltaTime*Offset;              
             }
             
         }

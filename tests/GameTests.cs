@@ -93,6 +93,23 @@ public class GameTests : Play
     }
 
     [Fact]
+    public void AnArrowWithTheWindFliesAlikeAtThirtyAndSixtyFramesASecond()
+    {
+        var at = new Vector3[2];
+        for (int fps = 30, i = 0; i < 2; fps += 30, i++)
+        {
+            Level(1);
+            GS.WindHave = true;
+            GS.WindSpeed = 0.03f;
+            Click("TouchContoller", "ButtonShoot");
+            for (int frame = 0; frame < fps * 3 / 10; frame++) Engine.Frame(1f / fps);
+            at[i] = Obj("arrow(Clone)").transform.position;
+        }
+        var apart = at[0] - at[1];
+        Assert.True(Math.Abs(apart.x) + Math.Abs(apart.y) + Math.Abs(apart.z) < 0.05f, at[0] + " " + at[1]);
+    }
+
+    [Fact]
     public void HittingTheLastBottleWinsTheLevel()
     {
         Level(1);

@@ -49,10 +49,10 @@ namespace UnityEngine
             foreach (var g in objects.ToList().Where(g => g.activeSelf)) Wake(g);
         }
 
-        public static void Frame()
+        public static void Frame(float seconds = FrameTime)
         {
-            Time.unscaledDeltaTime = FrameTime;
-            Time.deltaTime = FrameTime * Time.timeScale;
+            Time.unscaledDeltaTime = seconds;
+            Time.deltaTime = seconds * Time.timeScale;
             foreach (var b in Behaviours().Where(b => !b.started).ToList())
             {
                 b.started = true;
