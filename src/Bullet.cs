@@ -39,7 +39,7 @@ public class Bullet : MonoBehaviour
         {          
             animatr = collision.gameObject.GetComponent<Animator>();
             animatr.SetBool("Death",true);
-            Debug.Log("NAME " + collision.gameObject.name.ToString());    
+            Debug.Log("NAME " + collision.gameObject.name);    
             GeneralScript.Instance.isMan = true;
             gm.SoundPlay("Screem");
             GetComponent<Rigidbody>().isKinematic = true;       

@@ -97,7 +97,7 @@ public class GBNHZshowReward : MonoBehaviour
         t -= Time.unscaledDeltaTime;
         // Availability is only checked in the last 2 seconds: with loadtime 3.5 that starts after
         // 1.5 s. At t < 0 loading ends and the object is destroyed without showing.
-        if (t < 0+2)
+        if (t < 2)
         {
             if (t<0)
             {

@@ -97,9 +97,8 @@ public class GameManager : MonoBehaviour
 
 
         // Every win stores three stars for the current level.
-        int s = 3;
         //Сохраняем результаты в PlayerPrefs
-        PlayerPrefs.SetInt("levelStars" + PlayerPrefs.GetInt("levelCurrent"), s);
+        PlayerPrefs.SetInt("levelStars" + PlayerPrefs.GetInt("levelCurrent"), 3);
         // Opens the next level, never past 21, the last one.
         int next = System.Math.Min(PlayerPrefs.GetInt("levelCurrent") + 1, 21);
         if (PlayerPrefs.GetInt("levelMax") < next)
@@ -146,7 +145,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1;
 
         //Тут включаем и выключаем звук
-        CameraAudioListener.enabled = PlayerPrefs.GetInt("sound") == 1 ? true : false;
+        CameraAudioListener.enabled = PlayerPrefs.GetInt("sound") == 1;
     }
 
     void Update()

@@ -439,7 +439,7 @@ public static GeneralScript Instance
 				HitThisSheet = false;
 				pointsTimer = 0.5f;
 				Points.text = currentBottle.ToString();
-				GameObject GO = (GameObject)Instantiate(Point);
+				Instantiate(Point);
 				// When a person was hit the arrow camera is kept until the loss fires.
 				if(isMan == false)
 				{

@@ -24,8 +24,7 @@ public class Resizer : MonoBehaviour
         //Resize X
         for (int i = 0; i < btn.Length; i++)
         {
-            var tempW = new Vector3(vbtn[i].x * ck/k, vbtn[i].y, vbtn[i].z);
-            btn[i].transform.position = tempW;
+            btn[i].transform.position = new Vector3(vbtn[i].x * ck/k, vbtn[i].y, vbtn[i].z);
         }
     }
 

@@ -49,7 +49,7 @@ public class Shop : MonoBehaviour
 		for (int i = 0; i < boughtBows.Length; i++)
 		{
 			// Bow 0 always counts as owned, whatever is stored.
-			boughtBows[i] = PlayerPrefs.GetInt("boughtBows" + i) == 0 ? false : true;
+			boughtBows[i] = PlayerPrefs.GetInt("boughtBows" + i) != 0;
 			if (i == 0)
 			{
 				boughtBows[i] = true;
