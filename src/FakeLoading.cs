@@ -12,7 +12,7 @@ public class FakeLoading : MonoBehaviour
     float percent;
     float time;
     float speed;
-    float fs;
+    float speedTimer;
 
     public float FakeLoadingTime = 3;
 
@@ -25,11 +25,11 @@ public class FakeLoading : MonoBehaviour
     {
         // Every second or so on average, picks a new speed from 0.1 to 3, so the bar speeds up and
         // slows down.
-        fs += Time.deltaTime * Random.Range(0.25f,1.5f);
-        if (fs > 1f)
+        speedTimer += Time.deltaTime * Random.Range(0.25f,1.5f);
+        if (speedTimer > 1f)
         {
             speed = Random.Range(0.1f, 3f);
-            fs = 0;
+            speedTimer = 0;
         }
         time += Time.deltaTime * speed;
 

@@ -134,7 +134,7 @@ public static GeneralScript Instance
 	public int countPeoples;
 	public int countBottles;
 	int id;
-	int count;
+	int idBow;
 
 	public int currentBottles;
 	/// <summary>
@@ -152,16 +152,16 @@ public static GeneralScript Instance
 	{
 		// Money is loaded here and written back only by Save, which GameManager.Win calls.
 		Money = PlayerPrefs.GetInt("YourMoney");
-		count = PlayerPrefs.GetInt("idBow");
+		idBow = PlayerPrefs.GetInt("idBow");
 
 		foreach (var bow in bows)
 		{
 			bow.SetActive(false);
 		}
 		// idBow must be a valid index into both bows and BowAnimM, or this throws.
-		bows[count].SetActive(true);
-		BowAnim = BowAnimM[count];
-		Debug.Log("COUNT" + count);
+		bows[idBow].SetActive(true);
+		BowAnim = BowAnimM[idBow];
+		Debug.Log("COUNT" + idBow);
 
 		SkyThis = RenderSettings.skybox;
 		// The bow animation is held at speed zero until another script drives it.
@@ -533,8 +533,8 @@ public static GeneralScript Instance
 
 		// The skybox turns at a rate tied to wind: WindSpeed 0.02 adds 2 degrees per second; with
 		// no wind it stays still.
-		susla += Time.deltaTime * (WindSpeed * 100);
-		SkyThis.SetFloat("_Rotation", susla);
+		skyRotation += Time.deltaTime * (WindSpeed * 100);
+		SkyThis.SetFloat("_Rotation", skyRotation);
 
 		if (ArrowTurn)
 		{
@@ -545,6 +545,6 @@ public static GeneralScript Instance
 
 	public int Money;
 
-	float susla;
+	float skyRotation;
 
 }

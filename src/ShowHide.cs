@@ -4,16 +4,16 @@ public class ShowHide : MonoBehaviour
 {
     public GameObject[] menu;
     public GameObject btn1, btn2;
-    bool b;
+    bool anyMenuActive;
     int i;
     void Update()
     {
-        b = false;
+        anyMenuActive = false;
         // Buttons stay visible while any menu object is active and are hidden when none is.
         foreach (GameObject g in menu) 
-            if (g.activeSelf)b = true;
+            if (g.activeSelf)anyMenuActive = true;
 
-        if (b)
+        if (anyMenuActive)
         {
             // SetActive is called only when the state actually changes.
             if (!btn1.activeSelf)
